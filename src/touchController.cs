@@ -36,7 +36,7 @@ public class touchController : MonoBehaviour {
         }
         else if (FocusObject != null)
         {
-            if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
+            if (touch.phase == TouchPhase.Ended)
             {
                 FocusObject.TouchEnded(touch.position);
             }

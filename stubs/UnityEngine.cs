@@ -96,7 +96,7 @@ namespace UnityEngine
         public static T Load<T>(string path) where T : Object { return new Sprite(path) as T; }
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved, Ended }
 
     public struct Touch
     {
@@ -121,6 +121,7 @@ namespace UnityEngine
         public static Object Instantiate(Object original)
         {
             GameObject copy = ((GameObject)original).Copy();
+            copy.name += "(Clone)";
             if (copy.activeInHierarchy)
             {
                 copy.Enable();
@@ -246,7 +247,7 @@ namespace UnityEngine
         // A copy of this object with its components' fields and its children, without a parent.
         internal GameObject Copy()
         {
-            GameObject copy = new GameObject(name + "(Clone)");
+            GameObject copy = new GameObject(name);
             copy.activeSelf = activeSelf;
             copy.transform.position = transform.position;
             copy.transform.localScale = transform.localScale;
@@ -327,6 +328,10 @@ namespace UnityEngine
     {
         public Material material = new Material();
 
+        public Bounds bounds { get { return Bounds.Of(transform, size); } }
+
+        internal virtual Vector2 size { get { return new Vector2(); } }
+
         internal override Component Copy()
         {
             Renderer copy = (Renderer)base.Copy();
@@ -340,7 +345,7 @@ namespace UnityEngine
         public Sprite sprite;
         public int sortingOrder;
 
-        public Bounds bounds { get { return Bounds.Of(transform, sprite == null ? new Vector2() : sprite.size); } }
+        internal override Vector2 size { get { return sprite == null ? new Vector2() : sprite.size; } }
     }
 
     public abstract class Collider2D : Component

@@ -45,7 +45,6 @@ public static class Host
     {
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         float[] n = words.Skip(1).Select(w => float.Parse(w, CultureInfo.InvariantCulture)).ToArray();
-        menuFillerClass filler = UnityEngine.Object.FindObjectsOfType<menuFillerClass>().FirstOrDefault();
 
         switch (words.FirstOrDefault())
         {
@@ -69,11 +68,16 @@ public static class Host
                 break;
             // The menu's page buttons, as the scene's UI buttons call them.
             case "next":
-                filler?.nextPage();
-                Engine.Frame(FrameTime);
-                break;
             case "prev":
-                filler?.previousPage();
+                menuFillerClass filler = UnityEngine.Object.FindObjectsOfType<menuFillerClass>().FirstOrDefault();
+                if (words[0] == "next")
+                {
+                    filler?.nextPage();
+                }
+                else
+                {
+                    filler?.previousPage();
+                }
                 Engine.Frame(FrameTime);
                 break;
             case "show":

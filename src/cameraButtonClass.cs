@@ -30,10 +30,15 @@ public class cameraButtonClass : MonoBehaviour, ITouchable {
         mustFocus = true;
         scale = 0.8f;
 
-        // The handler is subscribed once per Start and is never removed, so each extra instance or
-        // scene load adds another subscriber to the singleton.
+        // The handler is subscribed once per Start and removed in OnDestroy, so only live buttons
+        // stay subscribed to the singleton.
         UM_Camera.Instance.OnImageSaved += OnImageSaved;
 
+    }
+
+    void OnDestroy()
+    {
+        UM_Camera.Instance.OnImageSaved -= OnImageSaved;
     }
 
 	#region Private Methods

@@ -24,7 +24,7 @@ public class clockClass : MonoBehaviour {
     /// </summary>
     void OnEnable()
     {
-        if (nextSceneName == null)
+        if (string.IsNullOrEmpty(nextSceneName))
         {
             nextSceneName = "chocolateDecorateScene";
         }

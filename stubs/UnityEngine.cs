@@ -263,8 +263,16 @@ namespace UnityEngine
             return copy;
         }
 
+        // OnDestroy for each script, once, as the object ends.
         internal void End()
         {
+            if (!ended)
+            {
+                foreach (MonoBehaviour behaviour in components.OfType<MonoBehaviour>().ToList())
+                {
+                    behaviour.Send("OnDestroy");
+                }
+            }
             transform.parent = null;
             foreach (Transform child in transform.children.ToList())
             {

@@ -100,6 +100,8 @@ public class GameTests
     public void ClockTurnsItsHandsThenSaysWellDoneAndLoadsTheDecorateScene()
     {
         Host.Start("barmilkchoco");
+        // A scene name left empty in the inspector is serialized as "", which takes the default.
+        Find("chocolate").GetComponent<chocolateInFridgeClass>().clock.GetComponent<clockClass>().nextSceneName = "";
         Run("drag -2.5 -1.5 2 0", "wait 3");
         Assert.Equal(-30f, Find("hours").transform.eulerAngles.z, 0);
         Assert.Equal(-360f, Find("minutes").transform.eulerAngles.z, 0);
@@ -255,9 +257,11 @@ public class GameTests
     public void CameraButtonSavesAndConfirms()
     {
         Decorate("coingold");
+        SceneManager.LoadScene("chocolateDecorateScene");
+        Run("wait 0.1");
         StringWriter output = Output();
         Run("tap 3.3 2.4");
-        Assert.Contains("Confirm: The Image was Saved!", output.ToString());
+        Assert.Single(output.ToString().Split('\n'), line => line == "Confirm: The Image was Saved!");
     }
 
     [Fact]

@@ -111,7 +111,7 @@ public class itemInMenuClass : MonoBehaviour, ITouchable
         // and extras do not.
         if (globalScript.rotateObject)
         {
-            LeanTween.rotateZ(item, (float)UnityEngine.Random.Range(0, 360), 0f);
+            LeanTween.rotateZ(item, UnityEngine.Random.Range(0, 360), 0f);
         }
 
         return false;

@@ -9,7 +9,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Tests of what the game does, through the example's scenes and fed touches, in world units: in the decorate scene
+/// Tests through the example's scenes and fed touches, in world units: in the decorate scene
 /// the category buttons stand at x -3.3 (y 1.2, 0, -1.2), undo at (-3.3, -2.4), tray at (3.3, -2.4),
 /// camera at (3.3, 2.4), the page button at (3.3, 0), unwrap at (-3.3, 0), and the menu's first cells at
 /// (-2.5, 2), (-1.5, 2).
